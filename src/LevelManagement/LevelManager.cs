@@ -99,7 +99,7 @@ namespace Project_Zaldazo.LevelManagement
 
             string folderName = "Maps";
 
-            directory = new DirectoryInfo(game.Content.RootDirectory + "\\" + folderName);
+            directory = new DirectoryInfo(Path.Combine(game.Content.RootDirectory, folderName));
             if (!directory.Exists)
             {
                 throw new DirectoryNotFoundException();
@@ -222,7 +222,9 @@ namespace Project_Zaldazo.LevelManagement
                     {
                         if (bounds.Intersects(_player.WorldRectangle))
                         {
+                            // One touch costs one life, however many death tiles it meets.
                             _player.Kill();
+                            break;
                         }
                     }
 

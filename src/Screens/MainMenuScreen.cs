@@ -40,6 +40,7 @@
             {
                 MenuEntry playGameMenuEntry = new MenuEntry("Play Game", Font);
                 MenuEntry scoreboardMenuEntry = new MenuEntry("Scoreboard", Font);
+                MenuEntry optionsMenuEntry = new MenuEntry("Options", Font);
                 MenuEntry exitMenuEntry = new MenuEntry("Exit", Font);
 
                 menuTitle.Position = new Vector2(280, 0);
@@ -49,17 +50,21 @@
                 playGameMenuEntry.Position = new Vector2(900, 200);
                 scoreboardMenuEntry.Customized = true;
                 scoreboardMenuEntry.Position = new Vector2(900, 270);
+                optionsMenuEntry.Customized = true;
+                optionsMenuEntry.Position = new Vector2(900, 320);
                 exitMenuEntry.Customized = true;
-                exitMenuEntry.Position = new Vector2(950, 320);
+                exitMenuEntry.Position = new Vector2(950, 370);
 
                 playGameMenuEntry.Selected += PlayGameMenuEntrySelected;
                 scoreboardMenuEntry.Selected += ScoreboardMenuEntrySelected;
+                optionsMenuEntry.Selected += OptionsMenuEntrySelected;
                 // Exit goes through OnCancel, so it asks for the same confirmation as the cancel
                 // key.
                 exitMenuEntry.Selected += OnCancel;
 
                 MenuEntries.Add(playGameMenuEntry);
                 MenuEntries.Add(scoreboardMenuEntry);
+                MenuEntries.Add(optionsMenuEntry);
                 MenuEntries.Add(exitMenuEntry);
             }
 

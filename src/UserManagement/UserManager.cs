@@ -4,7 +4,6 @@ namespace Project_Zaldazo.UserManagement
     using System.Collections.Generic;
     using System.Linq;
 
-    using Project_Zaldazo.UserManagement.UserManagementExceptions;
     using Project_Zaldazo.Serialization;
 
     /// <summary>

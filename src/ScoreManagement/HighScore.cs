@@ -1,0 +1,35 @@
+namespace Project_Zaldazo.ScoreManagement
+{
+    using System;
+
+    /// <summary>
+    /// One game's result. Ordered by score, lowest first; entries with equal scores are told
+    /// apart by name and level, so a sorted set keeps them all.
+    /// </summary>
+    [Serializable]
+    public class HighScore : IComparable<HighScore>
+    {
+        public int Score { get; private set; }
+
+        public string LevelName { get; private set; }
+
+        public string Name { get; private set; }
+
+        public HighScore(int score, string levelName, string name)
+        {
+            Score = score;
+            LevelName = levelName;
+            Name = name;
+        }
+
+        public int CompareTo(HighScore other)
+        {
+            int result = Score.CompareTo(other.Score);
+            if (result == 0)
+                result = string.CompareOrdinal(Name, other.Name);
+            if (result == 0)
+                result = string.CompareOrdinal(LevelName, other.LevelName);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace Project_Zaldazo.ScoreManagement
+{
+    using System;
+    using System.Collections.Generic;
+
+    using Project_Zaldazo.Serialization;
+
+    /// <summary>
+    /// Keeps the high scores of every game, saved under Data/.
+    /// </summary>
+    [Serializable]
+    class ScoreManager
+    {
+        /// <summary>
+        /// Lowest score first.
+        /// </summary>
+        private SortedSet<HighScore> _scores;
+
+        #region Singleton
+
+        private static readonly ScoreManager instance = new ScoreManager();
+        public static ScoreManager Instance
+        {
+            get
+            {
+                return instance;
+            }
+        }
+        /// <summary>
+        /// If loading fails for any reason, such as a missing or unreadable file, the manager
+        /// starts with no scores.
+        /// </summary>
+        private ScoreManager()
+        {
+            try
+            {
+                LoadData();
+            }
+            catch
+            {
+                _scores = new SortedSet<HighScore>();
+            }
+        }
+        #endregion
+
+        public SortedSet<HighScore> GetScores()
+        {
+            return _scores;
+        }
+
+        /// <summary>
+        /// Does not save, so SaveData must follow.
+        /// </summary>
+        public void AddScore(HighScore score)
+        {
+            _scores.Add(score);
+        }
+
+        public void ClearScores()
+        {
+            _scores.Clear();
+
+            SaveData();
+        }
+
+        public void SaveData()
+        {
+            BinarySerializer.WriteToFile(this, "Data/Scores", "Data");
+        }
+
+        public void LoadData()
+        {
+            ScoreManager loadScores = (ScoreManager)BinarySerializer.ReadFromFile("Data/Scores", "Data");
+            this._scores = new SortedSet<HighScore>(loadScores._scores);
+        }
+    }
+}
