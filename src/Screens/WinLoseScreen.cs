@@ -1,7 +1,5 @@
     namespace Project_Zaldazo.Screens
     {
-        using Project_Zaldazo.ScreenManagement;
-
         /// <summary>
         /// Shown over the Win or Lose background when a game ends; it leads back to the main menu.
         /// </summary>
