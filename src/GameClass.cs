@@ -12,10 +12,19 @@ namespace Project_Zaldazo
     /// </summary>
     public class GameClass : Game
     {
+        /// <summary>
+        /// The graphics device manager; LevelManager sets the back buffer through it.
+        /// </summary>
         public GraphicsDeviceManager Graphics { get; private set; }
 
+        /// <summary>
+        /// Holds the screens.
+        /// </summary>
         public ScreenManager ScreenManager { get; private set; }
 
+        /// <summary>
+        /// Sets up the game on the main menu.
+        /// </summary>
         public GameClass()
         {
             Graphics = new GraphicsDeviceManager(this);
@@ -33,6 +42,9 @@ namespace Project_Zaldazo
             Exiting += (sender, args) => UserManager.Instance.SaveData();
         }
 
+        /// <summary>
+        /// Clears the frame; the screens draw over it.
+        /// </summary>
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);

@@ -5,6 +5,9 @@ namespace Project_Zaldazo
     /// </summary>
     public static class Program
     {
+        /// <summary>
+        /// Creates the game and runs it.
+        /// </summary>
         public static void Main()
         {
             using (GameClass game = new GameClass())

@@ -15,8 +15,14 @@ namespace Project_Zaldazo.GameObjects
         private int _currentFrame;
         private float _frameTimer;
 
+        /// <summary>
+        /// The name the animation is played by.
+        /// </summary>
         public string Name { get; private set; }
 
+        /// <summary>
+        /// The strip of frames.
+        /// </summary>
         public Texture2D Texture { get; private set; }
 
         /// <summary>
@@ -24,6 +30,9 @@ namespace Project_Zaldazo.GameObjects
         /// </summary>
         public float FrameLength { get; set; }
 
+        /// <summary>
+        /// Starts over after the last frame when set.
+        /// </summary>
         public bool LoopAnimation { get; set; }
 
         /// <summary>
@@ -36,6 +45,9 @@ namespace Project_Zaldazo.GameObjects
         /// </summary>
         public bool FinishedPlaying { get; private set; }
 
+        /// <summary>
+        /// How many frames the strip holds.
+        /// </summary>
         public int FrameCount
         {
             get { return Texture.Width / _frameWidth; }
@@ -51,6 +63,9 @@ namespace Project_Zaldazo.GameObjects
 
         #endregion
 
+        /// <summary>
+        /// Makes an animation of the strip; each frame shows for 0.05 s.
+        /// </summary>
         public Animation(Texture2D texture, int frameWidth, string name)
         {
             Texture = texture;
@@ -69,6 +84,9 @@ namespace Project_Zaldazo.GameObjects
             FinishedPlaying = false;
         }
 
+        /// <summary>
+        /// Moves to the next frame once the current one has shown for FrameLength.
+        /// </summary>
         public void Update(GameTime gameTime)
         {
             _frameTimer += (float)gameTime.ElapsedGameTime.TotalSeconds;

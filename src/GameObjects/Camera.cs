@@ -17,8 +17,14 @@ namespace Project_Zaldazo.GameObjects
         /// </summary>
         public static Rectangle WorldRectangle { get; set; }
 
+        /// <summary>
+        /// Width of the view in pixels.
+        /// </summary>
         public static int ViewPortWidth { get; set; }
 
+        /// <summary>
+        /// Height of the view in pixels.
+        /// </summary>
         public static int ViewPortHeight { get; set; }
 
         /// <summary>
@@ -61,11 +67,17 @@ namespace Project_Zaldazo.GameObjects
             return ViewPort.Intersects(bounds);
         }
 
+        /// <summary>
+        /// Where a world point is on screen.
+        /// </summary>
         public static Vector2 WorldToScreen(Vector2 worldLocation)
         {
             return worldLocation - _position;
         }
 
+        /// <summary>
+        /// Where a world rectangle is on screen.
+        /// </summary>
         public static Rectangle WorldToScreen(Rectangle worldRectangle)
         {
             return new Rectangle(worldRectangle.Left - (int)_position.X, worldRectangle.Top - (int)_position.Y,

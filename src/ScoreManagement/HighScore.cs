@@ -9,12 +9,24 @@ namespace Project_Zaldazo.ScoreManagement
     [Serializable]
     public class HighScore : IComparable<HighScore>
     {
+        /// <summary>
+        /// The score reached.
+        /// </summary>
         public int Score { get; private set; }
 
+        /// <summary>
+        /// The level the player last reached.
+        /// </summary>
         public string LevelName { get; private set; }
 
+        /// <summary>
+        /// The player's name.
+        /// </summary>
         public string Name { get; private set; }
 
+        /// <summary>
+        /// Records one game's result.
+        /// </summary>
         public HighScore(int score, string levelName, string name)
         {
             Score = score;
@@ -22,6 +34,9 @@ namespace Project_Zaldazo.ScoreManagement
             Name = name;
         }
 
+        /// <summary>
+        /// Orders by score, then name, then level.
+        /// </summary>
         public int CompareTo(HighScore other)
         {
             int result = Score.CompareTo(other.Score);

@@ -19,6 +19,9 @@ namespace Project_Zaldazo.ScoreManagement
         #region Singleton
 
         private static readonly ScoreManager instance = new ScoreManager();
+        /// <summary>
+        /// The one manager, loaded on first use.
+        /// </summary>
         public static ScoreManager Instance
         {
             get
@@ -43,6 +46,9 @@ namespace Project_Zaldazo.ScoreManagement
         }
         #endregion
 
+        /// <summary>
+        /// The scores, lowest first.
+        /// </summary>
         public SortedSet<HighScore> GetScores()
         {
             return _scores;
@@ -56,6 +62,9 @@ namespace Project_Zaldazo.ScoreManagement
             _scores.Add(score);
         }
 
+        /// <summary>
+        /// Drops every score and saves.
+        /// </summary>
         public void ClearScores()
         {
             _scores.Clear();
@@ -63,11 +72,17 @@ namespace Project_Zaldazo.ScoreManagement
             SaveData();
         }
 
+        /// <summary>
+        /// Saves the scores to Data/Scores.
+        /// </summary>
         public void SaveData()
         {
             BinarySerializer.WriteToFile(this, "Data/Scores", "Data");
         }
 
+        /// <summary>
+        /// Loads the scores from Data/Scores.
+        /// </summary>
         public void LoadData()
         {
             ScoreManager loadScores = (ScoreManager)BinarySerializer.ReadFromFile("Data/Scores", "Data");

@@ -36,10 +36,19 @@
             /// </summary>
             public bool IsExiting { get; set; }
 
+            /// <summary>
+            /// Where the screen is in its lifecycle.
+            /// </summary>
             public ScreenState ScreenState { get; protected set; } = ScreenState.TransitionOn;
 
+            /// <summary>
+            /// How long the screen takes to transition on.
+            /// </summary>
             public TimeSpan TransitionOnTime { get; protected set; } = TimeSpan.Zero;
 
+            /// <summary>
+            /// How long the screen takes to transition off.
+            /// </summary>
             public TimeSpan TransitionOffTime { get; protected set; } = TimeSpan.Zero;
 
             /// <summary>
@@ -69,18 +78,30 @@
             #endregion
 
             #region Methods
+            /// <summary>
+            /// Loads what the screen draws; AddScreen calls it.
+            /// </summary>
             public virtual void LoadContent()
             {
             }
 
+            /// <summary>
+            /// Releases what LoadContent loaded; RemoveScreen calls it.
+            /// </summary>
             public virtual void UnloadContent()
             {
             }
 
+            /// <summary>
+            /// Handles input; only the screen with the focus gets it.
+            /// </summary>
             public virtual void HandleInput(InputState input)
             {
             }
 
+            /// <summary>
+            /// Draws the screen.
+            /// </summary>
             public virtual void Draw(GameTime gameTime)
             {
             }

@@ -10,8 +10,14 @@
         {
             #region Fields
 
+            /// <summary>
+            /// The keyboard as this frame reads it.
+            /// </summary>
             public KeyboardState CurrentKeyboardState;
 
+            /// <summary>
+            /// The keyboard as the frame before read it.
+            /// </summary>
             public KeyboardState LastKeyboardState;
             #endregion
 
@@ -33,11 +39,17 @@
                 return CurrentKeyboardState.IsKeyDown(key) && LastKeyboardState.IsKeyUp(key);
             }
 
+            /// <summary>
+            /// Up went down this frame.
+            /// </summary>
             public bool IsMenuUp()
             {
                 return IsNewKeyPress(Keys.Up);
             }
 
+            /// <summary>
+            /// Down went down this frame.
+            /// </summary>
             public bool IsMenuDown()
             {
                 return IsNewKeyPress(Keys.Down);

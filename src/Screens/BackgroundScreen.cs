@@ -15,6 +15,9 @@
             private string texturePath;
             private Texture2D backgroundTexture;
 
+            /// <summary>
+            /// Makes a background of the texture at that content path.
+            /// </summary>
             public BackgroundScreen(string texturePath)
             {
                 this.texturePath = texturePath;
@@ -22,6 +25,9 @@
                 TransitionOffTime = TimeSpan.FromSeconds(0.5);
             }
 
+            /// <summary>
+            /// Loads the texture.
+            /// </summary>
             public override void LoadContent()
             {
                 backgroundTexture = ScreenManager.Game.Content.Load<Texture2D>(texturePath);
@@ -35,6 +41,9 @@
                 base.Update(gameTime, otherScreenHasFocus, false);
             }
 
+            /// <summary>
+            /// Stretches the texture over the viewport.
+            /// </summary>
             public override void Draw(GameTime gameTime)
             {
                 Viewport viewport = ScreenManager.GraphicsDevice.Viewport;

@@ -31,6 +31,9 @@
                 screenManager.AddScreen(new LoadingScreen(loadingIsSlow, screensToLoad));
             }
 
+            /// <summary>
+            /// Adds the new screens once the old ones have gone.
+            /// </summary>
             public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
             {
                 base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
@@ -48,6 +51,9 @@
                 }
             }
 
+            /// <summary>
+            /// Shows "Loading..." for a slow load.
+            /// </summary>
             public override void Draw(GameTime gameTime)
             {
                 if (loadingIsSlow)

@@ -26,6 +26,9 @@
             #endregion
 
             #region Properties
+            /// <summary>
+            /// The text shown.
+            /// </summary>
             public string Text { get; set; }
 
             /// <summary>
@@ -38,6 +41,9 @@
             /// </summary>
             public bool Customized { get; set; }
 
+            /// <summary>
+            /// The colour of the text while not selected.
+            /// </summary>
             public Color TextColor { get; set; } = Color.White;
 
             /// <summary>
@@ -48,8 +54,14 @@
             #endregion
 
             #region Events
+            /// <summary>
+            /// Raised when the entry is chosen.
+            /// </summary>
             public event EventHandler<PlayerIndexEventArgs> Selected;
 
+            /// <summary>
+            /// Raises Selected.
+            /// </summary>
             protected internal virtual void OnSelectEntry()
             {
                 if (Selected != null)
@@ -57,6 +69,9 @@
             }
             #endregion
 
+            /// <summary>
+            /// Makes an entry; a null font means the screen manager's font.
+            /// </summary>
             public MenuEntry(string text, SpriteFont font)
             {
                 Text = text;
@@ -64,6 +79,9 @@
             }
 
             #region Methods
+            /// <summary>
+            /// Fades the highlight in or out.
+            /// </summary>
             public void Update(MenuScreen screen, bool isSelected, GameTime gameTime)
             {
                 float fadeSpeed = (float)gameTime.ElapsedGameTime.TotalSeconds * 4;
@@ -91,11 +109,17 @@
                                                             origin, scale, SpriteEffects.None, 0);
             }
 
+            /// <summary>
+            /// Width of the text in pixels.
+            /// </summary>
             public int GetWidth(MenuScreen screen)
             {
                 return (int)GetFont(screen).MeasureString(Text).X;
             }
 
+            /// <summary>
+            /// Height of a line of the text in pixels.
+            /// </summary>
             public int GetHeight(MenuScreen screen)
             {
                 return GetFont(screen).LineSpacing;

@@ -15,8 +15,14 @@
         {
             private string message;
 
+            /// <summary>
+            /// Raised when the question is answered yes.
+            /// </summary>
             public event EventHandler<EventArgs> Accepted;
 
+            /// <summary>
+            /// Makes the box; the message is shown with how to answer.
+            /// </summary>
             public MessageBoxScreen(string message, ScreenManager screenManager)
             {
                 this.message = message + "\nEnter = yes, Esc = no";
@@ -27,6 +33,9 @@
                 TransitionOffTime = TimeSpan.FromSeconds(0.2);
             }
 
+            /// <summary>
+            /// Enter accepts and closes; Esc closes.
+            /// </summary>
             public override void HandleInput(InputState input)
             {
                 if (input.IsMenuSelect())
@@ -41,6 +50,9 @@
                 }
             }
 
+            /// <summary>
+            /// Darkens the screens underneath and shows the message.
+            /// </summary>
             public override void Draw(GameTime gameTime)
             {
                 // Darkens the screens underneath, then centres the text.

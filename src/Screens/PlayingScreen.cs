@@ -17,6 +17,9 @@
         {
             private User user;
 
+            /// <summary>
+            /// Runs the levels; made in LoadContent.
+            /// </summary>
             public LevelManager LevelManager { get; private set; }
 
             /// <summary>
@@ -24,6 +27,9 @@
             /// </summary>
             public bool Paused { get; set; }
 
+            /// <summary>
+            /// Makes the screen for the user who plays.
+            /// </summary>
             public PlayingScreen(GameClass game, User user)
             {
                 this.game = game;
@@ -32,6 +38,9 @@
                 TransitionOffTime = TimeSpan.FromSeconds(0.5);
             }
 
+            /// <summary>
+            /// Creates the LevelManager and starts the first level.
+            /// </summary>
             public override void LoadContent()
             {
                 LevelManager = new LevelManager(game, user);
@@ -50,6 +59,9 @@
                     LevelManager.Update(gameTime);
             }
 
+            /// <summary>
+            /// Esc pauses under the pause menu.
+            /// </summary>
             public override void HandleInput(InputState input)
             {
                 if (input.IsMenuCancel())
@@ -59,6 +71,9 @@
                 }
             }
 
+            /// <summary>
+            /// Draws the background, the map, then the objects and the score and lives.
+            /// </summary>
             public override void Draw(GameTime gameTime)
             {
                 SpriteBatch spriteBatch = ScreenManager.SpriteBatch;

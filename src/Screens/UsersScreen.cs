@@ -25,6 +25,9 @@
             #endregion
 
             #region Initialization
+            /// <summary>
+            /// Lists the saved profiles, then New Profile, Clear Users and Back.
+            /// </summary>
             public UsersScreen(ScreenManager screenManager, GameClass game)
                 : base(game, "Profiles")
             {
@@ -51,12 +54,18 @@
                 MenuEntries.Add(back);
             }
 
+            /// <summary>
+            /// Starts taking the window's text input.
+            /// </summary>
             public override void LoadContent()
             {
                 game.Window.TextInput += TextTyped;
                 base.LoadContent();
             }
 
+            /// <summary>
+            /// Stops taking the window's text input.
+            /// </summary>
             public override void UnloadContent()
             {
                 game.Window.TextInput -= TextTyped;
@@ -122,12 +131,18 @@
                 LoadingScreen.Load(ScreenManager, true, new BackgroundScreen("Backgrounds/5"), new UsersScreen(ScreenManager, game));
             }
 
+            /// <summary>
+            /// Goes back to the main menu.
+            /// </summary>
             protected override void OnCancel()
             {
                 LoadingScreen.Load(ScreenManager, true, new BackgroundScreen("Backgrounds/MainBackground"), new MainMenuScreen(game));
             }
             #endregion
 
+            /// <summary>
+            /// Draws the menu and why a new profile was not added.
+            /// </summary>
             public override void Draw(GameTime gameTime)
             {
                 base.Draw(gameTime);

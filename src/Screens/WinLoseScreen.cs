@@ -5,6 +5,9 @@
         /// </summary>
         class WinLoseScreen : MenuScreen
         {
+            /// <summary>
+            /// Makes the screen with its one entry, Main Menu.
+            /// </summary>
             public WinLoseScreen(GameClass game)
                 : base(game, " ")
             {
@@ -13,6 +16,9 @@
                 MenuEntries.Add(mainMenuEntry);
             }
 
+            /// <summary>
+            /// Goes back to the main menu.
+            /// </summary>
             protected override void OnCancel()
             {
                 LoadingScreen.Load(ScreenManager, true, new BackgroundScreen("Backgrounds/MainBackground"), new MainMenuScreen(game));

@@ -22,6 +22,9 @@ namespace Project_Zaldazo.Serialization
             }
         }
 
+        /// <summary>
+        /// Reads back what WriteToFile wrote.
+        /// </summary>
         public static object ReadFromFile(string filePath, string directory)
         {
             using (FileStream stream = File.OpenRead(filePath))

@@ -8,12 +8,24 @@ namespace Project_Zaldazo.UserManagement
     [Serializable]
     public class User
     {
+        /// <summary>
+        /// The profile's name.
+        /// </summary>
         public string Name { get; private set; }
 
+        /// <summary>
+        /// The best score reached.
+        /// </summary>
         public int HighScore { get; set; }
 
+        /// <summary>
+        /// The ID of the level last played.
+        /// </summary>
         public int CurrentLevel { get; set; }
 
+        /// <summary>
+        /// Makes a new profile.
+        /// </summary>
         public User(string name)
         {
             Name = name;
