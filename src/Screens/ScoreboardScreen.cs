@@ -16,7 +16,7 @@ namespace Project_Zaldazo.Screens
 
         Vector2 TitleLocation;
         SpriteFont TitleFont;
-        String TitleString = "Player Name  |  Level Reached  |  Score";
+        String TitleString = "Player Name  -  Level Reached  -  Score";
 
         public ScoreboardScreen(GameClass game, ScreenManager screenManager)
             : base(game, " ")
@@ -26,7 +26,7 @@ namespace Project_Zaldazo.Screens
             TitleFont = screenManager.Game.Content.Load<SpriteFont>(@"Fonts/ScoresFontTitles");
             Font = screenManager.Game.Content.Load<SpriteFont>(@"Fonts/ScoresFont");
 
-            TitleLocation = new Vector2(screenManager.Game.GraphicsDevice.Viewport.Width / 2 - (Font.MeasureString(TitleString).X / 2f + 70), 120);
+            TitleLocation = new Vector2(screenManager.Game.GraphicsDevice.Viewport.Width / 2 - TitleFont.MeasureString(TitleString).X / 2f, 120);
 
             MenuEntry back = new MenuEntry("Back", Font);
             back.Selected += OnCancel;
@@ -86,7 +86,7 @@ namespace Project_Zaldazo.Screens
             ScreenManager.SpriteBatch.Begin();
             // The header is drawn in its own batch before base.Draw, so the menu entries draw over
             // it.
-            ScreenManager.SpriteBatch.DrawString(TitleFont, "Player Name  -  Level Reached  -  Score", TitleLocation, Color.Wheat);
+            ScreenManager.SpriteBatch.DrawString(TitleFont, TitleString, TitleLocation, Color.Wheat);
             ScreenManager.SpriteBatch.End();
 
             base.Draw(gameTime);

@@ -126,6 +126,8 @@ namespace Project_Zaldazo.UserManagement
         public void LoadData()
         {
             UserManager loadUsers = (UserManager)BinarySerializer.ReadFromFile("Data/Users", "Data");
+            // The loaded copy's finalizer would save its stale users over later saves.
+            GC.SuppressFinalize(loadUsers);
             // Copies the loaded users into this singleton instead of replacing the instance.
             this._users = new Dictionary<string, User>(loadUsers._users);
         }

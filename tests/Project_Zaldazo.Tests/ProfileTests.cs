@@ -11,7 +11,10 @@ namespace Project_Zaldazo.Tests
         /// <summary>The manager as the game's next run loads it from Data/.</summary>
         private static UserManager NextRun()
         {
-            return (UserManager)Activator.CreateInstance(typeof(UserManager), true);
+            UserManager next = (UserManager)Activator.CreateInstance(typeof(UserManager), true);
+            // The game's own manager is a static singleton, which is never finalized.
+            GC.SuppressFinalize(next);
+            return next;
         }
 
         [Fact]
@@ -39,6 +42,22 @@ namespace Project_Zaldazo.Tests
             Assert.False(UserManager.Instance.AddUser("bob"));
             Assert.False(UserManager.Instance.AddUser(new User("bob")));
             Assert.Same(first, UserManager.Instance.GetUser("bob"));
+        }
+
+        [Fact]
+        public void ALoadedCopyNeverWritesOverLaterSaves()
+        {
+            UserManager.Instance.ClearUsers();
+            UserManager.Instance.AddUser("eve");
+            UserManager.Instance.SaveData();
+            UserManager.Instance.LoadData();
+
+            UserManager.Instance.AddUser("fay");
+            UserManager.Instance.SaveData();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+
+            Assert.Equal(new[] { "eve", "fay" }, NextRun().GetUserNames());
         }
 
         [Fact]
