@@ -216,9 +216,9 @@ namespace Project_Zaldazo.LevelManagement
         /// Integer division truncates toward zero, so a pixel position of 70 with 32 pixel tiles
         /// gives tile 2; negative positions between -31 and -1 also map to tile 0.
         /// </summary>
-        internal Vector2 GetTileCoordinates(Vector2 PositionInScreen)
+        internal Vector2 GetTileCoordinates(Vector2 worldPosition)
         {
-            return new Vector2((int)PositionInScreen.X / LevelMap.TileWidth, (int)PositionInScreen.Y / LevelMap.TileHeight);
+            return new Vector2((int)worldPosition.X / LevelMap.TileWidth, (int)worldPosition.Y / LevelMap.TileHeight);
         }
 
 

@@ -330,17 +330,17 @@ namespace Project_Zaldazo.LevelManagement
             CurrentLevel.DrawBackground(spriteBatch);
         }
 
-        public void DrawMap(SpriteBatch spriteBacthReference)
+        public void DrawMap(SpriteBatch spriteBatchReference)
         {
-            CurrentLevel.DrawMap(spriteBacthReference);
+            CurrentLevel.DrawMap(spriteBatchReference);
         }
 
-        public void DrawObjects(SpriteBatch spriteBacthReference)
+        public void DrawObjects(SpriteBatch spriteBatchReference)
         {
-            _player.Draw(spriteBacthReference);
-            CurrentLevel.DrawObjects(spriteBacthReference);
-            spriteBacthReference.DrawString(_hudFont, "Score: " + _player.Score.ToString(), scorePosition, Color.Black);
-            spriteBacthReference.DrawString(_hudFont, "Lives Remaining: " + _player.LivesRemaining.ToString(), livesPosition, Color.Black);
+            _player.Draw(spriteBatchReference);
+            CurrentLevel.DrawObjects(spriteBatchReference);
+            spriteBatchReference.DrawString(_hudFont, "Score: " + _player.Score.ToString(), scorePosition, Color.Black);
+            spriteBatchReference.DrawString(_hudFont, "Lives Remaining: " + _player.LivesRemaining.ToString(), livesPosition, Color.Black);
         }
 
         //Updates High Scores ONLY when game is over

@@ -31,7 +31,7 @@
             static string[] LeftEntry = { "Left Arrow", "A", "4" };
             static int currentLeftEntry = 0;
 
-            MenuEntry UPEntry, DOWNEntry, RIGHTEntry, LEFTEntry;
+            MenuEntry upMenuEntry, downMenuEntry, rightMenuEntry, leftMenuEntry;
             #endregion
             #region Initialization
             public OptionsMenuScreen(GameClass game, ScreenManager screenManager)
@@ -47,26 +47,26 @@
                 menuTitle.Position = new Vector2(menuTitle.Position.X + 200, menuTitle.Position.Y);
                 // The entries start empty and get their text from SetMenuEntryText, so the labels
                 // come from one place.
-                UPEntry = new MenuEntry(string.Empty, Font);
-                DOWNEntry = new MenuEntry(string.Empty, Font);
-                RIGHTEntry = new MenuEntry(string.Empty, Font);
-                LEFTEntry = new MenuEntry(string.Empty, Font);
+                upMenuEntry = new MenuEntry(string.Empty, Font);
+                downMenuEntry = new MenuEntry(string.Empty, Font);
+                rightMenuEntry = new MenuEntry(string.Empty, Font);
+                leftMenuEntry = new MenuEntry(string.Empty, Font);
 
                 SetMenuEntryText();
 
                 MenuEntry back = new MenuEntry("Back", Font);
 
                 //Hook events
-                UPEntry.Selected += UpSelected;
-                DOWNEntry.Selected += DownSelected;
-                RIGHTEntry.Selected += RightSelected;
-                LEFTEntry.Selected += LeftSelected;
+                upMenuEntry.Selected += UpSelected;
+                downMenuEntry.Selected += DownSelected;
+                rightMenuEntry.Selected += RightSelected;
+                leftMenuEntry.Selected += LeftSelected;
                 back.Selected += OnCancel;
 
-                MenuEntries.Add(UPEntry);
-                MenuEntries.Add(DOWNEntry);
-                MenuEntries.Add(RIGHTEntry);
-                MenuEntries.Add(LEFTEntry);
+                MenuEntries.Add(upMenuEntry);
+                MenuEntries.Add(downMenuEntry);
+                MenuEntries.Add(rightMenuEntry);
+                MenuEntries.Add(leftMenuEntry);
                 MenuEntries.Add(back);
 
                 //Custom positions
@@ -88,10 +88,10 @@
             #region MenuEntry Update or Events
             private void SetMenuEntryText()
             {
-                UPEntry.Text = "Up Key: " + UpEntry[currentUpEntry];
-                DOWNEntry.Text = "Down Key: " + DownEntry[currentDownEntry];
-                RIGHTEntry.Text = "Right Key: " + RightEntry[currentRightEntry];
-                LEFTEntry.Text = "Left Key: " + LeftEntry[currentLeftEntry];
+                upMenuEntry.Text = "Up Key: " + UpEntry[currentUpEntry];
+                downMenuEntry.Text = "Down Key: " + DownEntry[currentDownEntry];
+                rightMenuEntry.Text = "Right Key: " + RightEntry[currentRightEntry];
+                leftMenuEntry.Text = "Left Key: " + LeftEntry[currentLeftEntry];
             }
 
             private void UpSelected(object sender, EventArgs e)
