@@ -23,7 +23,7 @@ namespace Project_Zaldazo.GameObjects
         public Effect EffectOnPlayer { get { return _effectOnPlayer; } set { _effectOnPlayer = value; } }
 
         //Constructor
-        public Collectible(Microsoft.Xna.Framework.Game game, LevelManager levelManager, MapObject mapObject)
+        public Collectible(Game game, LevelManager levelManager, MapObject mapObject)
         {
             GameReference = game;
             LevelManager = levelManager;

@@ -38,7 +38,7 @@ namespace Project_Zaldazo.GameObjects
 
             
         //Constructor
-        public Enemy(Microsoft.Xna.Framework.Game game, LevelManager levelManager, MapObject mapObject)
+        public Enemy(Game game, LevelManager levelManager, MapObject mapObject)
         {
             GameReference = game;
             LevelManager = levelManager;

@@ -59,7 +59,7 @@ namespace Project_Zaldazo.GameObjects
             set
             {
                 // Lives never go below zero, so Kill at zero lives leaves them at zero.
-                _livesRemaining = (int)MathHelper.Clamp(value, 0, int.MaxValue);
+                _livesRemaining = MathHelper.Clamp(value, 0, int.MaxValue);
             }
         }
 
@@ -276,12 +276,12 @@ namespace Project_Zaldazo.GameObjects
         /// </remarks>
         private void RepositionCamera()
         {
-            int pos = (int)Project_Zaldazo.GameObjects.Camera.WorldToScreen(WorldLocation).X;
+            int pos = (int)Camera.WorldToScreen(WorldLocation).X;
             if (pos > 500)
-                GameObjects.Camera.Move(new Vector2(pos - 500, 0));
+                Camera.Move(new Vector2(pos - 500, 0));
 
             if (pos < 200)
-                GameObjects.Camera.Move(new Vector2(pos - 200, 0));
+                Camera.Move(new Vector2(pos - 200, 0));
         }
 
         /// <summary>

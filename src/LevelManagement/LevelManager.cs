@@ -187,7 +187,7 @@ namespace Project_Zaldazo.LevelManagement
 
         private int GetNextLevel(int levelID)
         {
-            return levelID += 1;
+            return levelID + 1;
         }
 
         // Game over/completely beaten
@@ -234,8 +234,7 @@ namespace Project_Zaldazo.LevelManagement
                     {
                         if (Camera.ObjectIsVisible(CurrentLevel.Collectibles[i].WorldRectangle))
                         {
-                            Rectangle col = _player.CollisionRectangle;
-                            if (col.Intersects(CurrentLevel.Collectibles[i].CollisionRectangle))
+                            if (_player.CollisionRectangle.Intersects(CurrentLevel.Collectibles[i].CollisionRectangle))
                             {
                                 _player.ApplyEffect(CurrentLevel.Collectibles[i].EffectOnPlayer);
                                 CurrentLevel.Collectibles.Remove(CurrentLevel.Collectibles[i]);
@@ -346,9 +345,8 @@ namespace Project_Zaldazo.LevelManagement
         //Updates High Scores ONLY when game is over
         private void UpdateHighScores()
         {
-            // Keeps the user's best score. MathHelper.Max works on floats, so the result is cast
-            // back: best 120 and current 90 gives 120.
-            user.HighScore = (int)MathHelper.Max(user.HighScore, _player.Score);
+            // Keeps the user's best score: best 120 and current 90 gives 120.
+            user.HighScore = MathHelper.Max(user.HighScore, _player.Score);
 
             // The entry records the highest score with the level the user last reached.
             ScoreManager.Instance.AddScore(new HighScore(user.HighScore, user.CurrentLevel.ToString(), user.Name));

@@ -68,7 +68,7 @@ namespace Project_Zaldazo.Screens
                     // The first score sits at Y 191 and each later one 50 pixels lower: 241, 291,
                     // and so on.
                     location.Y = 190 + (50 * scores.Count + 1);
-                    entry.Position = new Vector2(location.X, location.Y);
+                    entry.Position = location;
                     scores.Add(entry);
                 }
                 foreach (MenuEntry entry in scores)
